@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class BaskFloatScoreSpawner : MonoBehaviour {
+
+    public TextMesh floatText;
+    public GameObject gameArea;
+
+    public Vector3 spawnPosition;
+
+    public void SpawnScoreText(int score)
+    {
+        // Parented to gameArea, so spawnPosition is in gameArea's local space.
+        var del = Instantiate(floatText, gameArea.transform);
+        del.text = score.ToString();
+
+        del.transform.localPosition = spawnPosition;
+    }
+
+   
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty type, adding nothing beyond EvsatraBehaviour.
+/// </summary>
+public class Dart : EvsatraBehaviour
+{
+}

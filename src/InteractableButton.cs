@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class InteractableButton : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+}
