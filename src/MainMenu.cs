@@ -1,7 +1,6 @@
 using System.Linq;
 using I2.Loc;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public class MainMenu : Mediator

@@ -1,0 +1,5 @@
+public enum ContentType
+{
+    Game,
+    Lego
+}

@@ -1,0 +1,4 @@
+public enum DbKey
+{
+    VallerexDB
+}

@@ -1,0 +1,5 @@
+public enum TypeView
+{
+    Icon,
+    Background
+}

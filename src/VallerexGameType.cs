@@ -1,0 +1,8 @@
+public enum VallerexGameType
+{
+    Tower,
+    Basketball,
+    Darts,
+    Labyrinth,
+    Runner
+}

@@ -1,0 +1,58 @@
+// Stand-in for the engine's navigation agent and XR settings. There is no navigation mesh: the agent
+// heads straight at its destination; XR device changes are printed.
+using StandIn;
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour
+    {
+        private Vector3 _destination;
+        private bool _hasDestination;
+
+        public float speed { get; set; } = 3.5f;
+        public float stoppingDistance { get; set; }
+        public bool updatePosition { get; set; } = true;
+        public bool updateRotation { get; set; } = true;
+        public Vector3 destination => _destination;
+        public float remainingDistance => Vector3.Distance(transform.position, _destination);
+
+        public Vector3 desiredVelocity
+            => remainingDistance <= stoppingDistance ? Vector3.zero : (_destination - transform.position).normalized * speed;
+
+        public bool SetDestination(Vector3 target)
+        {
+            _destination = target;
+            _hasDestination = true;
+            return true;
+        }
+
+        private void Update()
+        {
+            if (!updatePosition || !_hasDestination) return;
+            var step = speed * Time.deltaTime;
+            transform.position = remainingDistance <= step
+                ? _destination
+                : transform.position + (_destination - transform.position).normalized * step;
+        }
+    }
+}
+
+namespace UnityEngine.XR
+{
+    public static class XRSettings
+    {
+        private static bool _enabled;
+
+        public static bool enabled
+        {
+            get => _enabled;
+            set
+            {
+                _enabled = value;
+                Engine.Print("xr enabled " + value);
+            }
+        }
+
+        public static void LoadDeviceByName(string deviceName) => Engine.Print("xr device " + deviceName);
+    }
+}
