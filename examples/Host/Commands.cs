@@ -196,7 +196,8 @@ namespace Host
                 parts.Add("pos=" + go.transform.position);
                 parts.Add("scale=" + go.transform.localScale);
                 var body = go.GetComponent<Rigidbody>();
-                if (body != null) parts.Add("velocity=" + body.velocity);
+                if (body != null) parts.Add("velocity=" + body.velocity + " spin=" + body.angularVelocity
+                    + (body.useGravity ? " gravity" : "") + (body.isKinematic ? " kinematic" : ""));
                 var graphic = go.GetComponent<Graphic>();
                 if (graphic != null) parts.Add("color=" + graphic.color);
                 var mesh = go.GetComponent<TextMesh>();
