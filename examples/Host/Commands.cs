@@ -195,6 +195,7 @@ namespace Host
                 if (!go.activeInHierarchy) parts.Add("inactive");
                 parts.Add("pos=" + go.transform.position);
                 parts.Add("scale=" + go.transform.localScale);
+                parts.Add("rot=" + go.transform.eulerAngles);
                 var body = go.GetComponent<Rigidbody>();
                 if (body != null) parts.Add("velocity=" + body.velocity);
                 var graphic = go.GetComponent<Graphic>();
