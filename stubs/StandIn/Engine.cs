@@ -255,11 +255,7 @@ namespace StandIn
             foreach (var b in Behaviours.ToList().Where(b => b.Started && Running(b))) Send(b, "Update");
             RunRoutines(false);
             RunRoutines(true);
-            foreach (var d in Doomed.Where(d => d.at <= Time + 1e-4f).ToList())
-            {
-                Doomed.Remove(d);
-                DestroyNow(d.target);
-            }
+            DestroyDue();
             Touches.Clear();
             Keys.Clear();
             if (_load is var (index, operation) && (operation == null || operation.allowSceneActivation && operation.Frame < Frame))
@@ -314,6 +310,17 @@ namespace StandIn
                 foreach (var b in built.Where(b => b.gameObject.activeInHierarchy)) Wake(b);
             }
             SceneManager.RaiseLoaded(ActiveScene);
+            DestroyDue();
+        }
+
+        /// <summary>Destroys what is due, as at the end of a frame; a load ends its frame too.</summary>
+        private static void DestroyDue()
+        {
+            foreach (var d in Doomed.Where(d => d.at <= Time + 1e-4f).ToList())
+            {
+                Doomed.Remove(d);
+                DestroyNow(d.target);
+            }
         }
 
         public static void Quit()
