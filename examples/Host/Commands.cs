@@ -227,6 +227,7 @@ namespace Host
                     case AudioSource source when source.isPlaying: yield return "playing"; break;
                     case ParticleSystem particles when particles.isPlaying: yield return "particles"; break;
                     case Animator animator when animator.State != "": yield return "anim=" + animator.State; break;
+                    case Renderer renderer when !renderer.enabled: yield return "hidden"; break;
                 }
                 if (c is Toggle toggle) yield return toggle.isOn ? "on" : "off";
                 if (c is Selectable selectable && !selectable.interactable) yield return "interactable=false";
