@@ -92,9 +92,9 @@ namespace Tests
             var output = Game("touch Began 540 200;touch Ended 540 1000;show ImageTarget;show Ball;frames 1;show ImageTarget;" +
                 "hit Basket InstBall(Clone);show Score;wait 1;touch Began 540 200;touch Ended 540 1000;wait 10;show;" +
                 "wait 10;show FinalUI/Final;click Restart;frames 1;show", "BasketballClassic");
-            Assert.Contains("(0, -0.1, 0.3) scale=(1, 1, 1) velocity=(0, 5.33, 21.62) hidden", output.After("show ImageTarget"));
+            Assert.Contains("(0, -0.1, 0.3) scale=(1, 1, 1) rot=(0, 0, 0) velocity=(0, 5.33, 21.62) spin=(0, 0, 0) gravity hidden", output.After("show ImageTarget"));
             Assert.Contains("pos=(0, 0, 0.13)", output.After("show Ball"));
-            Assert.Contains("velocity=(0, 5.33, 21.62)\n", output.After("show ImageTarget", 2));
+            Assert.Contains("velocity=(0, 5.33, 21.62) spin=(0, 0, 0) gravity\n", output.After("show ImageTarget", 2));
             Assert.Contains("text=\"1\"", output.After("show Score"));
             Assert.Equal(2, Count(output.After("show"), "InstBall(Clone)"));
             Assert.Contains("Time text=\"10\"", output.After("show"));

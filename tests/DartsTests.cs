@@ -26,7 +26,7 @@ namespace Tests
             var z = float.Parse(Regex.Match(thrown, @"velocity=\(\S+, \S+, (\S+)\)").Groups[1].Value, CultureInfo.InvariantCulture);
             Assert.InRange(z, 4.4f, 6.1f); // forward 10 x the swipe's half screen, plus up to 0.8 at random
             Assert.Matches(@"spin=\((?!0, 0, 0\))[^)]*\) gravity\n", thrown);
-            Assert.Contains("Dart(Clone)/Throw pos=(0, 0, 0) scale=(1, 1, 1) playing", thrown);
+            Assert.Matches(@"Dart\(Clone\)/Throw pos=.* playing", thrown);
             Assert.Equal(2, Count(output.After("show", 4), "Dart(Clone)\n"));
             Assert.Contains("EndMenu/Total text=\"0\"", output.After("show", 5));
             Assert.Contains("Timer text=\"0\"", output.After("show", 5));

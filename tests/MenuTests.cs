@@ -22,8 +22,8 @@ namespace Tests
                 .Replace("Leaderboards\\u0022:[]", "Leaderboards\\u0022:[" + rows.Replace("\"", "\\u0022") + "]"));
             var second = Run("click Games\nframes 1\nshow GamesView\npause\n", "--data", data);
             Assert.Contains("LOAD{", second);
-            Assert.Contains("GamesView/Tower pos=(0, 0, 0) scale=(1, 1, 1)\n", second);
-            Assert.Contains("GamesView/Darts pos=(0, 0, 0) scale=(1, 1, 1) interactable=false", second);
+            Assert.Contains("GamesView/Tower pos=(0, 0, 0) scale=(1, 1, 1) rot=(0, 0, 0)\n", second);
+            Assert.Contains("GamesView/Darts pos=(0, 0, 0) scale=(1, 1, 1) rot=(0, 0, 0) interactable=false", second);
             var saved = File.ReadAllText(prefs);
             Assert.Contains("score\\u0022:6}", saved);
             Assert.DoesNotContain("score\\u0022:1}", saved);
@@ -69,7 +69,7 @@ namespace Tests
             var output = Run("click Info\nshow InfoPanels\nclick Next\nshow InfoPanels\nclick Next\nclick Next\nshow InfoPanels\n");
             var first = output.After("show InfoPanels");
             Assert.Contains("InfoPanels/Panel1 pos", first);
-            Assert.Contains("Hider1 pos=(0, 0, 0) scale=(1, 1, 1) color=RGBA(0, 0, 0, 0)", first);
+            Assert.Contains("Hider1 pos=(0, 0, 0) scale=(1, 1, 1) rot=(0, 0, 0) color=RGBA(0, 0, 0, 0)", first);
             Assert.Contains("InfoPanels/Panel2 pos", output.After("show InfoPanels", 2));
             Assert.Contains("Panel1 inactive", output.After("show InfoPanels", 2));
             Assert.StartsWith("InfoPanels inactive", output.After("show InfoPanels", 3));
@@ -80,10 +80,10 @@ namespace Tests
         {
             var output = Run("click Settings\nclick Bulgarian\nwait 0.3\nshow Language\nshow\nclick English\nwait 0.3\nshow Language\n");
             var bulgarian = output.After("show Language");
-            Assert.Contains("Language/Bulgarian pos=(0, 0, 0) scale=(1, 1, 1) color=RGBA(0.1, 0.79, 1, 1) on", bulgarian);
-            Assert.Contains("Language/English pos=(0, 0, 0) scale=(1, 1, 1) color=RGBA(0.2, 0.2, 0.2, 1) off", bulgarian);
+            Assert.Contains("Language/Bulgarian pos=(0, 0, 0) scale=(1, 1, 1) rot=(0, 0, 0) color=RGBA(0.1, 0.79, 1, 1) on", bulgarian);
+            Assert.Contains("Language/English pos=(0, 0, 0) scale=(1, 1, 1) rot=(0, 0, 0) color=RGBA(0.2, 0.2, 0.2, 1) off", bulgarian);
             Assert.Contains("language=Bulgarian", output.After("show"));
-            Assert.Contains("Language/English pos=(0, 0, 0) scale=(1, 1, 1) color=RGBA(0.1, 0.79, 1, 1) on", output.After("show Language", 2));
+            Assert.Contains("Language/English pos=(0, 0, 0) scale=(1, 1, 1) rot=(0, 0, 0) color=RGBA(0.1, 0.79, 1, 1) on", output.After("show Language", 2));
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace Tests
         {
             var output = Tower(Land(0) + "show FlyScore(Clone)\nwait 2.5\nshow FlyScore(Clone)\nwait 2.5\nshow FlyScore(Clone)\n");
             var label = output.After("show FlyScore(Clone)");
-            Assert.Matches(@"pos=\(0, 1.7, 0\) .*velocity=\(0, 0.21, 0.6\) color=RGBA\((1, 0.8, 0|0.1, 0.79, 1), 1\) size=60 .*text=""1""", label);
+            Assert.Matches(@"pos=\(0, 1.7, 0\) .*velocity=\(0, 0.21, 0.6\) .*color=RGBA\((1, 0.8, 0|0.1, 0.79, 1), 1\) size=60 .*text=""1""", label);
             Assert.Contains("material=FlyScore RGBA(1, 1, 1, 0.5)", output.After("show FlyScore(Clone)", 2));
             Assert.Contains("no object", output.After("show FlyScore(Clone)", 3));
         }
