@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -10,9 +9,10 @@ namespace Tests
     {
         private static string Run(string commands) => HostRun.Run("frames 1\n" + commands, "--scene", "Runner");
 
-        private static float[] Pos(string lines, string name)
+        /// <summary>The position that the n-th `show NAME` printed.</summary>
+        private static float[] Pos(string output, string name, int n = 1)
         {
-            var m = Regex.Match(lines, "(^|/)" + Regex.Escape(name) + @" pos=\(([-\d.]+), ([-\d.]+), ([-\d.]+)\)", RegexOptions.Multiline);
+            var m = Regex.Match(output.After("show " + name, n), "(^|/)" + Regex.Escape(name) + @" pos=\(([-\d.]+), ([-\d.]+), ([-\d.]+)\)", RegexOptions.Multiline);
             return new[] { 2, 3, 4 }.Select(i => float.Parse(m.Groups[i].Value)).ToArray();
         }
 
@@ -23,19 +23,16 @@ namespace Tests
         [Fact]
         public void StartSetsTheBoyRunningFasterWithTheCameraAndScoreFollowing()
         {
-            var output = HostRun.Run("show\nframes 1\nclick Start\nshow\nframes 50\nshow Player\nwait 40\nshow Player\nframes 50\nshow Player\nshow Camera\nshow GameScore\n",
-                "--scene", "Runner");
+            var output = Run("show\nclick Start\nshow\nframes 50\nshow Player\nwait 40\nshow Player\nframes 50\nshow Player\nshow Camera\nshow GameScore\n");
             Assert.Contains("StartMenu/Start\n", output.After("show"));
             var running = output.After("show", 2);
             Assert.DoesNotContain("StartMenu", running);
-            Assert.Contains("Context/StartSound playing", running);
-            Assert.Contains("Context/Music playing", running);
-            Assert.Contains("Player anim=Boy_FirstStep", running);
-            float first = Pos(output.After("show Player"), "Player")[0], before = Pos(output.After("show Player", 2), "Player")[0];
-            var player = Pos(output.After("show Player", 3), "Player");
+            Assert.Matches("Player anim=Boy_FirstStep\n(.*\n)*Context/StartSound playing\n.*\nContext/Music playing", running);
+            float first = Pos(output, "Player")[0], before = Pos(output, "Player", 2)[0];
+            var player = Pos(output, "Player", 3);
             Assert.InRange(first, 0.7f, 0.8f);
             Assert.True(player[0] - before > first + 0.3f);
-            var camera = Pos(output.After("show Camera"), "Camera");
+            var camera = Pos(output, "Camera");
             Assert.InRange(camera[0] - player[0], -0.05f, 0);
             Assert.Equal(new[] { 1.5f, -4 }, camera.Skip(1));
             Assert.InRange(Score(output.After("show GameScore")), (int)((player[0] - 0.15f) * 5), (int)((player[0] - 0.095f) * 5));
@@ -45,13 +42,10 @@ namespace Tests
         public void ATouchOnTheGroundJumpsAndOneInTheAirDoesNothing()
         {
             var output = Run("click Start\nframes 5\ntouch Began 500 500\nshow Player\nframes 20\ntouch Began 500 500\nshow Player\nframes 45\nshow Player\n");
-            var jump = output.After("show Player");
-            Assert.Contains("anim=Boy_Jump", jump);
-            Assert.Matches(@"JumpSound pos=\S+ \S+ \S+ scale=\S+ \S+ \S+ playing", jump);
-            var air = output.After("show Player", 2);
-            Assert.DoesNotContain("playing", air);
-            Assert.True(Pos(air, "Player")[1] > Pos(jump, "Player")[1]);
-            Assert.Equal(0, Pos(output.After("show Player", 3), "Player")[1]);
+            Assert.Matches("anim=Boy_Jump\n.*JumpSound .* playing", output.After("show Player"));
+            Assert.DoesNotContain("playing", output.After("show Player", 2));
+            Assert.True(Pos(output, "Player", 2)[1] > Pos(output, "Player")[1]);
+            Assert.Equal(0, Pos(output, "Player", 3)[1]);
         }
 
         [Fact]
@@ -59,9 +53,9 @@ namespace Tests
         {
             var output = Run("click Start\nshow Body\nhit Player SpawnPoint\nshow Floor(Clone)\nhit Player SpawnPoint\nshow Floor(Clone)\n" +
                 "wait 1.4\nshow\nwait 1.42\nshow\nhit Cleaner Body\nframes 1\nshow\nwait 12.04\nshow" + string.Concat(Enumerable.Repeat("\nwait 0.8\nshow", 4)) + "\n");
-            Assert.Equal(new[] { 3f, 0, 0 }, Pos(output.After("show Body"), "Body"));
-            Assert.Equal(7.2f, Pos(output.After("show Floor(Clone)"), "Floor(Clone)")[0], 3);
-            Assert.Equal(14.4f, Pos(output.After("show Floor(Clone)", 2), "Floor(Clone)")[0], 3);
+            Assert.Equal(new[] { 3f, 0, 0 }, Pos(output, "Body"));
+            Assert.Equal(7.2f, Pos(output, "Floor(Clone)")[0], 3);
+            Assert.Equal(14.4f, Pos(output, "Floor(Clone)", 2)[0], 3);
             Assert.Equal(new[] { 1, 2, 1 }, new[] { 1, 2, 3 }.Select(n => Count(output.After("show", n), @"Obstacle\d")));
             var bonuses = new[] { 4, 5, 6, 7, 8 }.Select(n => Count(output.After("show", n), "Bonus")).ToList();
             Assert.Equal(0, bonuses[0]);
@@ -87,7 +81,7 @@ namespace Tests
             Assert.Contains("playing", output.After("show BonusSound"));
             Assert.Equal(Count(before, "Bonus") - 1, Count(after, "Bonus"));
             Assert.InRange(Score(after) - Score(before), 50, 51);
-            var x = Pos(output.After("show Player"), "Player")[0];
+            var x = Pos(output, "Player")[0];
             Assert.InRange(Score(output.After("show GameScore")) - 50, (int)((x - 0.105f) * 5), (int)((x - 0.095f) * 5));
         }
 
@@ -96,14 +90,12 @@ namespace Tests
         {
             var output = Run("click Start\nwait 2\nhit Player Body\nshow\nshow Player\nwait 20\nshow\nshow Player\nhit Player Body\nshow\n");
             var end = output.After("show");
-            Assert.Contains("Context/CrashSound playing", end);
-            Assert.Contains("Context/Music\n", end);
-            Assert.Contains("Player anim=StartState", end);
+            Assert.Matches("Player anim=StartState\n(.*\n)*Context/CrashSound playing\nContext/Music\n", end);
             Assert.Contains("EndGameMenu/EndGameScore text=\"" + Score(end) + "\"", end);
             var later = output.After("show", 2);
             Assert.Equal(Count(end, @"Obstacle\d"), Count(later, @"Obstacle\d"));
             Assert.Equal(0, Count(later, "Bonus"));
-            Assert.Equal(Pos(output.After("show Player"), "Player"), Pos(output.After("show Player", 2), "Player"));
+            Assert.Equal(Pos(output, "Player"), Pos(output, "Player", 2));
             var again = output.After("show", 3);
             Assert.Contains("Context/CrashSound\n", again);
             Assert.Contains("EndGameMenu/EndGameScore text=\"" + Score(end) + "\"", again);
@@ -118,9 +110,9 @@ namespace Tests
             var board = output.After("show");
             Assert.DoesNotContain("\nGameScore", board);
             Assert.Contains("Leaderboard/Panel/Name1 text=\"1.Ann\"", board);
-            Assert.Equal(new[] { 0f, 0, 0 }, Pos(output.After("show Floor(Clone)"), "Floor(Clone)"));
-            Assert.InRange(Pos(output.After("show Player"), "Player")[0], 0.7f, 0.8f);
-            Assert.Equal(7.2f, Pos(output.After("show Floor(Clone)", 2), "Floor(Clone)")[0], 3);
+            Assert.Equal(new[] { 0f, 0, 0 }, Pos(output, "Floor(Clone)"));
+            Assert.InRange(Pos(output, "Player")[0], 0.7f, 0.8f);
+            Assert.Equal(7.2f, Pos(output, "Floor(Clone)", 2)[0], 3);
             Assert.Matches("Name1 .*text=\"1.Ann\"\n.*Score1 .*\n.*Name2 .*text=\"2.Bob\"", output.After("show Leaderboard"));
             Assert.Contains("scene Runner", output.After("frames 2"));
             Assert.Contains("scene Menu", output.After("frames 3"));
