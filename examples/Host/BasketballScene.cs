@@ -83,16 +83,8 @@ namespace Host
             Button("ShowLeaderboard", endMenu, game.ShowLeaderboard);
             Button("Restart", endMenu, game.RestartGame);
             var board = Ui("Leaderboard", null, false);
-            var names = new Text[5];
-            var scores = new Text[5];
-            for (int i = 0; i < 5; i++)
-            {
-                names[i] = Text("Name" + (i + 1), board);
-                scores[i] = Text("Score" + (i + 1), board);
-            }
             // Active from the start, so the watcher finds it in Start; its texts are in the panel.
-            Add<VallerexLeaderboardControll>(watcher, "gameType", VallerexGameType.Basketball, "scoreSystem", shower,
-                "namesText", names, "scoreText", scores, "nameField", name);
+            Leaderboard(watcher, board, VallerexGameType.Basketball, shower, name);
             Set(game, "StartMenu", startMenu, "EndMenu", endMenu, "Leaderboard", board,
                 "StartSound", Sound(Obj("StartSound", watcher)), "BackgroundSound", Sound(Obj("Music", watcher), 60),
                 "_audioEndGame", Sound(Obj("EndSound", watcher), 2));

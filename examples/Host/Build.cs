@@ -92,6 +92,21 @@ namespace Host
         public static InputField Input(string name, GameObject parent)
             => Ui(name, parent).AddComponent<InputField>();
 
+        /// <summary>A game's leaderboard on the holder, with five name and five score texts in the panel.</summary>
+        public static VallerexLeaderboardControll Leaderboard(GameObject holder, GameObject panel, VallerexGameType game,
+            BaseScoreSystem score, InputField name)
+        {
+            var names = new Text[5];
+            var scores = new Text[5];
+            for (int i = 0; i < 5; i++)
+            {
+                names[i] = Text("Name" + (i + 1), panel);
+                scores[i] = Text("Score" + (i + 1), panel);
+            }
+            return Add<VallerexLeaderboardControll>(holder, "gameType", game, "scoreSystem", score,
+                "namesText", names, "scoreText", scores, "nameField", name);
+        }
+
         /// <summary>A sound source with a clip of the given length.</summary>
         public static AudioSource Sound(GameObject go, float seconds = 1)
         {

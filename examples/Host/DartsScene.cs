@@ -94,15 +94,7 @@ namespace Host
             Event(uiEvents, "_onGameOver").AddListener(() => endMenu.SetActive(true));
 
             var leaderboard = Ui("Leaderboard", null, false);
-            var names = new Text[5];
-            var scores = new Text[5];
-            for (int i = 0; i < 5; i++)
-            {
-                names[i] = Text("Name" + (i + 1), leaderboard);
-                scores[i] = Text("Score" + (i + 1), leaderboard);
-            }
-            var control = Add<VallerexLeaderboardControll>(leaderboard, "gameType", VallerexGameType.Darts,
-                "scoreSystem", scoreSetter, "namesText", names, "scoreText", scores, "nameField", name);
+            var control = Leaderboard(leaderboard, leaderboard, VallerexGameType.Darts, scoreSetter, name);
             showLeaderboard.onClick.AddListener(control.SetLeaderboard);
             showLeaderboard.onClick.AddListener(() => leaderboard.SetActive(true));
 

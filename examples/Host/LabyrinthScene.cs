@@ -64,16 +64,8 @@ namespace Host
             Button("Restart", endScreen, watcher.Restart);
 
             var leaderboard = Ui("Leaderboard", null, false);
-            var names = new Text[5];
-            var scores = new Text[5];
-            for (int i = 0; i < 5; i++)
-            {
-                names[i] = Text("Name" + (i + 1), leaderboard);
-                scores[i] = Text("Score" + (i + 1), leaderboard);
-            }
             // Found by the watcher in Start, so it sits on an object active then; its texts are in the panel.
-            Add<VallerexLeaderboardControll>(watcherObject, "gameType", VallerexGameType.Labyrinth, "scoreSystem", shower,
-                "namesText", names, "scoreText", scores, "nameField", name);
+            Leaderboard(watcherObject, leaderboard, VallerexGameType.Labyrinth, shower, name);
 
             Ui("Joystick").AddComponent<GyroCheckerMaze>();
             var back = Button("Back", null);

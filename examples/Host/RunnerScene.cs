@@ -92,15 +92,7 @@ namespace Host
             // shows holds the texts.
             var board = Ui("Leaderboard");
             var panel = Ui("Panel", board, false);
-            var names = new Text[5];
-            var scores = new Text[5];
-            for (int i = 0; i < 5; i++)
-            {
-                names[i] = Text("Name" + (i + 1), panel);
-                scores[i] = Text("Score" + (i + 1), panel);
-            }
-            Add<VallerexLeaderboardControll>(board, "gameType", VallerexGameType.Runner, "scoreSystem", score,
-                "namesText", names, "scoreText", scores, "nameField", name);
+            Leaderboard(board, panel, VallerexGameType.Runner, score, name);
 
             Set(context, "_StartMenu", startMenu, "_EndGameMenu", endMenu, "_EndGameScore", endScore.gameObject,
                 "_GameScore", gameScore.gameObject, "_Leaderboard", panel);

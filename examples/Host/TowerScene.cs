@@ -89,15 +89,7 @@ namespace Host
             var name = Input("Name", endMenu);
 
             var leaderboard = Ui("Leaderboard", null, false);
-            var names = new Text[5];
-            var scores = new Text[5];
-            for (int i = 0; i < 5; i++)
-            {
-                names[i] = Text("Name" + (i + 1), leaderboard);
-                scores[i] = Text("Score" + (i + 1), leaderboard);
-            }
-            Add<VallerexLeaderboardControll>(leaderboard, "gameType", VallerexGameType.Tower, "scoreSystem", scoreSystem,
-                "namesText", names, "scoreText", scores, "nameField", name);
+            Leaderboard(leaderboard, leaderboard, VallerexGameType.Tower, scoreSystem, name);
 
             var menu = Add<GameMenu>(Obj("Menu"), "gameController", controller, "leaderBoard", leaderboard);
             Button("ShowLeaderboard", endMenu, menu.ShowLeaderboard);

@@ -30,7 +30,7 @@ namespace Vuforia
 
     public class VuforiaARController
     {
-        public enum WorldCenterMode { SPECIFIC_TARGET, FIRST_TARGET, CAMERA, DEVICE }
+        public enum WorldCenterMode { CAMERA, DEVICE }
 
         public static VuforiaARController Instance { get; } = new VuforiaARController();
 
@@ -39,22 +39,18 @@ namespace Vuforia
 
     public class CameraDevice
     {
-        public enum FocusMode { FOCUS_MODE_NORMAL, FOCUS_MODE_TRIGGERAUTO, FOCUS_MODE_CONTINUOUSAUTO }
+        public enum FocusMode { FOCUS_MODE_TRIGGERAUTO }
 
         public static CameraDevice Instance { get; } = new CameraDevice();
 
-        public bool SetFocusMode(FocusMode mode)
-        {
-            Engine.Print("focus " + mode);
-            return true;
-        }
+        public void SetFocusMode(FocusMode mode) => Engine.Print("focus " + mode);
     }
 
     public class ObjectTracker
     {
         public bool IsActive { get; private set; } = true;
 
-        public bool Start() => IsActive = true;
+        public void Start() => IsActive = true;
 
         public void Stop() => IsActive = false;
     }
@@ -75,7 +71,7 @@ namespace Vuforia
 
     public class TrackableBehaviour : MonoBehaviour
     {
-        public enum Status { NO_POSE, LIMITED, DETECTED, TRACKED, EXTENDED_TRACKED }
+        public enum Status { NO_POSE, DETECTED, TRACKED, EXTENDED_TRACKED }
 
         private readonly List<ITrackableEventHandler> _handlers = new List<ITrackableEventHandler>();
 

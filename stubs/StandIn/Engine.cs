@@ -262,7 +262,6 @@ namespace StandIn
             {
                 _load = null;
                 LoadNow(index);
-                if (operation != null) operation.isDone = true;
             }
         }
 

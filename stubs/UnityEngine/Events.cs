@@ -16,8 +16,6 @@ namespace UnityEngine.Events
 
         protected void Add(Delegate listener) => _listeners.Add(listener);
 
-        protected void Remove(Delegate listener) => _listeners.Remove(listener);
-
         protected IEnumerable<T> Listeners<T>() => _listeners.ToList().Cast<T>();
 
         /// <summary>A copy whose listeners on mapped objects call the mapped ones (used by Instantiate).</summary>
@@ -34,7 +32,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
 
         public void Invoke()
         {
@@ -45,7 +42,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
 
         public void Invoke(T0 arg0)
         {
@@ -56,7 +52,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0, T1> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1> call) => Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
 
         public void Invoke(T0 arg0, T1 arg1)
         {

@@ -16,8 +16,6 @@ namespace UnityEngine
         internal bool Hidden;
         private bool _active = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -28,7 +26,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)Components[0];
-        public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
         public bool activeSelf => _active;
@@ -57,8 +54,6 @@ namespace UnityEngine
         public T GetComponent<T>() => Components.OfType<T>().FirstOrDefault();
 
         public T[] GetComponents<T>() => Components.OfType<T>().ToArray();
-
-        public Component GetComponent(Type type) => Components.FirstOrDefault(type.IsInstanceOfType);
 
         public T GetComponentInChildren<T>()
         {
@@ -101,7 +96,6 @@ namespace UnityEngine
 
         public bool CompareTag(string value) => Owner.CompareTag(value);
         public T GetComponent<T>() => Owner.GetComponent<T>();
-        public Component GetComponent(Type type) => Owner.GetComponent(type);
         public T GetComponentInChildren<T>() => Owner.GetComponentInChildren<T>();
     }
 

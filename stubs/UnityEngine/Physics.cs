@@ -23,18 +23,10 @@ namespace UnityEngine
         public Vector3 angularVelocity { get; set; }
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1;
 
-        private Vector3 Change(Vector3 force, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: return force * Time.deltaTime / mass;
-                case ForceMode.Acceleration: return force * Time.deltaTime;
-                case ForceMode.Impulse: return force / mass;
-                default: return force;
-            }
-        }
+        /// <summary>The change of velocity that a force gives a body of mass 1.</summary>
+        private static Vector3 Change(Vector3 force, ForceMode mode)
+            => mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.deltaTime : force;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += Change(force, mode);
 

@@ -34,7 +34,6 @@ namespace UnityEngine
 
         public bool allowSceneActivation { get; set; } = true;
         public int priority { get; set; }
-        public bool isDone { get; internal set; }
     }
 
     public static class Application
@@ -50,7 +49,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {

@@ -24,7 +24,7 @@ namespace UnityEngine
         public static void Vibrate() => Engine.Print("vibrate");
     }
 
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public enum ScreenOrientation { Portrait, LandscapeLeft }
 
     public static class Screen
     {
@@ -62,7 +62,7 @@ namespace UnityEngine
         public Vector2 deltaPosition { get; set; }
     }
 
-    public enum KeyCode { None, Space, Escape, UpArrow }
+    public enum KeyCode { Space, Escape, UpArrow }
 
     public class Gyroscope
     {
