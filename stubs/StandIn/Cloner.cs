@@ -104,7 +104,7 @@ namespace StandIn
                 foreach (var item in list) newList.Add(Copy(item, map));
                 return newList;
             }
-            if (type.IsClass && type.IsSerializable)
+            if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false))
             {
                 var copy = Activator.CreateInstance(type, true);
                 CopyFields(value, copy, type, map);

@@ -20,7 +20,7 @@ namespace StandIn
         internal static IEnumerable<FieldInfo> Fields(Type type)
         {
             var own = type.GetFields(Declared)
-                .Where(f => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(UnityEngine.SerializeField))));
+                .Where(f => !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(UnityEngine.SerializeField))));
             return type.BaseType == null ? own : Fields(type.BaseType).Concat(own);
         }
 
@@ -28,7 +28,7 @@ namespace StandIn
 
         private static bool IsComposite(Type t)
             => !IsLeaf(t) && !typeof(UnityEngine.Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
-               && !t.IsAbstract && (t.IsSerializable || typeof(UnityEventBase).IsAssignableFrom(t) || t.IsValueType);
+               && !t.IsAbstract && (t.IsDefined(typeof(SerializableAttribute), false) || typeof(UnityEventBase).IsAssignableFrom(t) || t.IsValueType);
 
         private static Type ElementType(Type t)
             => t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
