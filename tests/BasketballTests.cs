@@ -12,7 +12,6 @@ namespace Tests
         private static string Game(string commands, string scene = "Basketball")
             => Run("frames 1\n" + commands.Replace(';', '\n') + "\n", "--scene", scene);
 
-        private static int Count(string text, string what) => Regex.Matches(text, Regex.Escape(what)).Count;
 
         private static float Speed(string text, float z)
         {

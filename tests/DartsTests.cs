@@ -10,7 +10,6 @@ namespace Tests
         /// <summary>The Darts scene after its first frame, so its behaviours have started.</summary>
         private static string Darts(string commands) => Run("frames 1\n" + commands, "--scene", "Darts");
 
-        private static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
 
         [Fact]
         public void RoundMakesHoldsAndThrowsDartsUntilTheTimeIsUp()

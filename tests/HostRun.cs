@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Tests
 {
@@ -34,6 +35,9 @@ namespace Tests
                 return output.Replace("\r", "");
             }
         }
+
+        /// <summary>How often the part stands in the text.</summary>
+        public static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
 
         /// <summary>The lines that follow the echo of the given command, up to the next command.</summary>
         public static string After(this string output, string command, int occurrence = 1)

@@ -23,9 +23,7 @@ namespace Host
 
         public static void Build()
         {
-            var camera = Obj("ARCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
+            var camera = MainCamera("ARCamera");
             var target = Obj("ImageTarget");
             var ball = Obj("Ball");
             ball.transform.position = new Vector3(0, -0.1f, 0.3f);

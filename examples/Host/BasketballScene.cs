@@ -40,9 +40,7 @@ namespace Host
 
         public static void Build()
         {
-            var camera = Obj("ARCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
+            var camera = MainCamera("ARCamera");
             camera.AddComponent<AutoFocus>();
             var target = Obj("ImageTarget");
             target.AddComponent<TrackableBehaviour>();
@@ -94,9 +92,7 @@ namespace Host
             Button("Close", panel, info.HideInfo);
             Button("Info", null, info.ShowInfo);
             Add<TestSpawner>(Obj("Spawner"), "ball", Ball, "GameArea", area);
-            var back = Button("Back", null);
-            back.onClick.AddListener(back.gameObject.AddComponent<SceneLoader>().Load);
-            back.gameObject.AddComponent<BackButtonHandler>();
+            Back();
         }
     }
 }

@@ -92,6 +92,24 @@ namespace Host
         public static InputField Input(string name, GameObject parent)
             => Ui(name, parent).AddComponent<InputField>();
 
+        /// <summary>The scene's main camera object.</summary>
+        public static GameObject MainCamera(string name, GameObject parent = null)
+        {
+            var camera = Obj(name, parent);
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            return camera;
+        }
+
+        /// <summary>The Back button: a tap or the back key loads the Menu.</summary>
+        public static Button Back()
+        {
+            var back = Button("Back", null);
+            back.onClick.AddListener(back.gameObject.AddComponent<SceneLoader>().Load);
+            back.gameObject.AddComponent<BackButtonHandler>();
+            return back;
+        }
+
         /// <summary>A game's leaderboard on the holder, with five name and five score texts in the panel.</summary>
         public static VallerexLeaderboardControll Leaderboard(GameObject holder, GameObject panel, VallerexGameType game,
             BaseScoreSystem score, InputField name)

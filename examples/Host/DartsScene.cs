@@ -52,9 +52,7 @@ namespace Host
 
         public static void Build()
         {
-            var camera = Obj("ARCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
+            var camera = MainCamera("ARCamera");
             camera.AddComponent<AutoFocus>();
             var manager = Obj("GameManager").AddComponent<GameManager>();
             var timer = Text("Timer", null);
@@ -102,9 +100,7 @@ namespace Host
             var info = infoPanel.AddComponent<ShowHideInfo>();
             infoPanel.AddComponent<Button>().onClick.AddListener(info.HideInfo);
             Button("Info", null, info.ShowInfo);
-            var back = Button("Back", null);
-            back.gameObject.AddComponent<BackButtonHandler>();
-            back.onClick.AddListener(back.gameObject.AddComponent<SceneLoader>().Load);
+            Back();
         }
 
         private static void Ring(string name, GameObject board, int score)

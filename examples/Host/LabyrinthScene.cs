@@ -26,9 +26,7 @@ namespace Host
 
         public static void Build()
         {
-            var camera = Obj("ARCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
+            var camera = MainCamera("ARCamera");
 
             var target = Obj("ImageTarget");
             target.AddComponent<TrackableBehaviour>();
@@ -68,9 +66,7 @@ namespace Host
             Leaderboard(watcherObject, leaderboard, VallerexGameType.Labyrinth, shower, name);
 
             Ui("Joystick").AddComponent<GyroCheckerMaze>();
-            var back = Button("Back", null);
-            back.gameObject.AddComponent<BackButtonHandler>();
-            back.onClick.AddListener(back.gameObject.AddComponent<SceneLoader>().Load);
+            Back();
 
             Set(watcher, "PlayerSpawner", spawner, "TimeWatcher", shower, "EndScreen", endScreen, "StartMenu", startMenu,
                 "Leaderboard", leaderboard, "StartButtonSound", Source(Obj("StartSound", watcherObject), 2, 0.5f),

@@ -42,9 +42,7 @@ namespace Host
 
         public static void Build()
         {
-            var camera = Obj("Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
+            var camera = MainCamera("Camera");
             camera.transform.position = new Vector3(0, 1.5f, -4);
             var cleaner = Obj("Cleaner", camera);
             cleaner.transform.localPosition = new Vector3(-3, -1.5f, 4);

@@ -14,9 +14,7 @@ namespace Host
     {
         public static void Build()
         {
-            var camera = Obj("ARCamera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
+            var camera = MainCamera("ARCamera");
             Add<VuforiaIniter>(camera, "InitOnStart", true);
             camera.AddComponent<VuforiaInitializationHandler>();
             camera.AddComponent<AutoFocus>();
@@ -52,9 +50,7 @@ namespace Host
             var share = Button("Share", null);
             share.onClick.AddListener(share.gameObject.AddComponent<Share>().ShareScreenshot);
 
-            var back = Button("Back", null);
-            back.onClick.AddListener(Add<SceneLoader>(back.gameObject, "_sceneName", "Menu").Load);
-            back.gameObject.AddComponent<BackButtonHandler>();
+            var back = Back();
 
             var message = Ui("Message");
             var panel = Ui("Panel", message, false).AddComponent<Image>();

@@ -59,10 +59,8 @@ namespace Host
 
         public static void Build()
         {
-            var camera = Obj("ARCamera");
-            camera.tag = "MainCamera";
+            var camera = MainCamera("ARCamera");
             camera.transform.position = new Vector3(0, 3, -6);
-            camera.AddComponent<Camera>();
             camera.AddComponent<AutoFocusTower>();
 
             var target = Obj("ImageTarget");
@@ -100,9 +98,7 @@ namespace Host
             Button("Close", infoPanel, info.HideInfo);
             Button("Info", null, info.ShowInfo);
 
-            var back = Button("Back", null);
-            back.gameObject.AddComponent<BackButtonHandler>();
-            back.onClick.AddListener(back.gameObject.AddComponent<SceneLoader>().Load);
+            Back();
 
             Set(scoreSystem, "scoreText", score);
             Set(controller, "endGameMenu", endMenu, "_resultScoreText", result, "_blocksPrefab", new[] { Block },

@@ -23,10 +23,9 @@ namespace Host
         {
             var player = Obj("Player");
             player.AddComponent<PlayerMovement>();
-            var cameraObject = Obj("Camera", player);
-            cameraObject.tag = "MainCamera";
+            var cameraObject = MainCamera("Camera", player);
             cameraObject.transform.localPosition = new Vector3(0, 1.6f, 0);
-            var camera = cameraObject.AddComponent<Camera>();
+            var camera = cameraObject.GetComponent<Camera>();
 
             Point("Point1", new Vector3(0, 0, 4));
             Point("Point2", new Vector3(4, 0, 4));
