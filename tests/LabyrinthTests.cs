@@ -25,11 +25,10 @@ namespace Tests
             Assert.Contains("Watcher/Music\nWatcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"1:15\"", ended);
             Assert.DoesNotContain("Player(Clone)", ended);
 
-            output = Lab("click Start\nframes 1\nshow\ntrack ImageTarget lost\nframes 1\nshow\n");
+            output = Lab("track ImageTarget found\nframes 1\nshow\ntrack ImageTarget found\nwait 2\ntrack ImageTarget lost\nframes 1\nshow\n");
             Assert.Contains("Maze/Player(Clone)", output.After("show"));
-            Assert.DoesNotContain("StartMenu", output.After("show"));
             ended = output.After("show", 2);
-            Assert.Contains("Watcher/Music\nWatcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"0:0\"", ended);
+            Assert.Contains("Watcher/Music\nWatcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"0:2\"", ended);
             Assert.DoesNotContain("Player(Clone)", ended);
         }
 
@@ -68,11 +67,11 @@ namespace Tests
         [Fact]
         public void RestartReloadsAndBackOpensTheMenusGamesTab()
         {
-            var output = Lab("track ImageTarget lost\nclick Restart\nframes 2\nshow\nclick Back\nframes 2\nshow\n");
-            Assert.Contains("scene Labyrinth", output.After("frames 2"));
+            var output = Lab("track ImageTarget found\ntrack ImageTarget lost\nclick Restart\nshow\nclick Back\nframes 2\nshow\n");
+            Assert.Contains("scene Labyrinth", output.After("click Restart"));
             Assert.Contains("\nStartMenu\n", output.After("show"));
             Assert.DoesNotContain("EndScreen", output.After("show"));
-            Assert.Contains("scene Menu", output.After("frames 2", 2));
+            Assert.Contains("scene Menu", output.After("frames 2"));
             Assert.Contains("Title term=menu_icon_games", output.After("show", 2));
             Assert.Contains("Scroll/GamesView\n", output.After("show", 2));
         }
@@ -91,10 +90,8 @@ namespace Tests
         [Fact]
         public void LostTrackingWithNoBallEndsCleanly()
         {
-            var output = Lab("track ImageTarget lost\nframes 1\nclick Restart\nframes 2\nclick Start\n" +
-                "hit Player(Clone) Collectable\nframes 1\ntrack ImageTarget lost\nframes 1\nshow\n");
+            var output = Lab("track ImageTarget found\nhit Player(Clone) Collectable\nframes 1\ntrack ImageTarget lost\nframes 1\nshow\n");
             Assert.DoesNotContain("exception", output);
-            Assert.Contains("scene Labyrinth", output.After("frames 2"));
             Assert.Contains("Watcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"0:0\"", output.After("show"));
         }
     }

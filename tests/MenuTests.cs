@@ -52,7 +52,7 @@ namespace Tests
         [Fact]
         public void ClosedBricksAndGamesAreNotInteractable()
         {
-            var output = Run("click Collection\nframes 1\nshow\nclick Cell1\nclick Games\nframes 1\nshow GamesView\n");
+            var output = Run("click Collection\nclick Cell1\nshow\nclick Games\nframes 1\nshow GamesView\n");
             var grid = output.After("show");
             for (int i = 1; i <= 5; i++)
             {

@@ -7,7 +7,7 @@ namespace Tests
 {
     public class RunnerTests
     {
-        private static string Run(string commands) => HostRun.Run("frames 1\n" + commands, "--scene", "Runner");
+        private static string Run(string commands) => HostRun.Run(commands, "--scene", "Runner");
 
         /// <summary>The position that the n-th `show NAME` printed.</summary>
         private static float[] Pos(string output, string name, int n = 1)
@@ -106,7 +106,7 @@ namespace Tests
         {
             var output = Run("click Start\nwait 4\nhit Player SpawnPoint\nhit Player Body\ntype Name Ann\nclick AddEntry\nshow\n" +
                 "click Again\nshow Floor(Clone)\nframes 50\nshow Player\nhit Player SpawnPoint\nshow Floor(Clone)\nhit Player Body\n" +
-                "type Name Bob\nclick AddEntry\nshow Leaderboard\nclick Restart\nframes 2\nclick Start\nhit Player Body\nclick ToMenu\nframes 3\nshow\n");
+                "type Name Bob\nclick AddEntry\nshow Leaderboard\nclick Restart\nclick Start\nhit Player Body\nclick ToMenu\nframes 3\nshow\n");
             var board = output.After("show");
             Assert.DoesNotContain("\nGameScore", board);
             Assert.Contains("Leaderboard/Panel/Name1 text=\"1.Ann\"", board);
@@ -114,7 +114,7 @@ namespace Tests
             Assert.InRange(Pos(output, "Player")[0], 0.7f, 0.8f);
             Assert.Equal(7.2f, Pos(output, "Floor(Clone)", 2)[0], 3);
             Assert.Matches("Name1 .*text=\"1.Ann\"\n.*Score1 .*\n.*Name2 .*text=\"2.Bob\"", output.After("show Leaderboard"));
-            Assert.Contains("scene Runner", output.After("frames 2"));
+            Assert.Contains("scene Runner", output.After("click Restart"));
             Assert.Contains("scene Menu", output.After("frames 3"));
             Assert.Contains("Scroll/GamesView\n", output.After("show", 2));
         }

@@ -92,7 +92,9 @@ namespace Tests
             Has(output.After("show"), "GamesView/Tower\n", "GamesView/Basketball interactable=false");
             Has(output.After("show", 2), "CollectionView/Cell1\n", "Cell1/Counter text=\"x1\"", "CollectionView/Cell2 interactable=false");
             Assert.EndsWith(" on", output.After("show Bulgarian").Split('\n')[0]);
-            Has(Run(ToScan + "key Escape\nwait 0.1\n").After("wait 0.1"), "scene Menu");
+            output = Run(ToScan + "track Page1 found\nwait 2\nkey Escape\nwait 0.1\n" + ToScan + "track Page2 found\nwait 2\nshow Message\n");
+            Has(output.After("wait 0.1"), "scene Menu");
+            Has(output.After("show Message"), "Message/MessageBox pos");
         }
 
         [Fact]

@@ -49,14 +49,15 @@ namespace Tests
         [Fact]
         public void DustPlaysOnceOnTouchingTheTower()
         {
-            var output = Tower("hit Tower/1/Dust Tower/0\nshow Tower/1\n");
+            var output = Tower("hit Tower/1/Dust Tower/0\nhit Tower/1/Dust Tower/0\nshow Tower/1\n");
             Assert.Matches(@"Block\(Clone\) pos.* particles\n.*Dust inactive", output.After("show Tower/1"));
+            Assert.Contains("no contact", output.After("hit Tower/1/Dust Tower/0", 2));
         }
 
         [Fact]
         public void LostTrackingPausesAndFoundResumesOrShowsTheEnd()
         {
-            var output = Tower("track ImageTarget lost\n" + Drop + "hit Tower/1 Tower/0\ntrack ImageTarget found\n" + Land(0)
+            var output = Tower("track ImageTarget found\ntrack ImageTarget lost\n" + Drop + "hit Tower/1 Tower/0\ntrack ImageTarget found\n" + Land(0)
                 + "show Score\n" + Lose + "wait 3\ntrack ImageTarget lost\ntrack ImageTarget found\nshow Game\n");
             Assert.Contains("focus FOCUS_MODE_TRIGGERAUTO", output.After(Drop.Trim()));
             Assert.Contains("no contact", output.After("hit Tower/1 Tower/0"));

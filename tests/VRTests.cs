@@ -24,6 +24,11 @@ namespace Tests
             var loaded = output.After("wait 0.6");
             foreach (var line in new[] { "scene VR", "webcam on", "resolution 540x960", "orientation LandscapeLeft" }) Assert.Contains(line, loaded);
             Assert.Contains("webcam off", output.After("frames 2"));
+            output = Run("click Scan\nwait 1.1\ntrack Page4 found\nwait 2\nclick OK\nclick Back\nwait 0.1\nclick Collection\nclick Cell4\n" +
+                "click Play\nframes 1\nwait 1.1\n");
+            Assert.Contains("xr device cardboard", output.After("click Play"));
+            Assert.Contains("xr enabled True", output.After("frames 1"));
+            Assert.Contains("scene VR", output.After("wait 1.1", 2));
             foreach (var options in new[] { new[] { "--screen", "1536x2048", "--dpi", "264" }, new[] { "--no-gyro" } })
             {
                 output = Run(Enter + "wait 1.1\n", options);

@@ -66,7 +66,7 @@ namespace Host
                     Engine.Tilt = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
                     break;
                 case "click":
-                    Click(words[1]);
+                    Tap(() => Click(words[1]));
                     break;
                 case "type":
                     var typed = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -76,7 +76,7 @@ namespace Host
                     With(words[1], a => With(words[2], b => Hit(a, b)));
                     break;
                 case "mouse":
-                    With(words[1], go => Send(go, Enabled(go) != null, "OnMouseDown"));
+                    Tap(() => With(words[1], go => Send(go, go.activeInHierarchy && Enabled(go) != null, "OnMouseDown")));
                     break;
                 case "track":
                     With(words[1], go => go.GetComponent<TrackableBehaviour>().Track(words[2] == "found"));
@@ -104,6 +104,13 @@ namespace Host
         private static void Frames(int count)
         {
             for (int i = 0; i < count && !Engine.QuitRequested; i++) Engine.RunFrame();
+        }
+
+        /// <summary>A tap, delivered inside the next frame after its pending Starts; then that frame runs.</summary>
+        private static void Tap(Action tap)
+        {
+            Engine.Taps.Add(tap);
+            Frames(1);
         }
 
         /// <summary>The object a name or path stands for; where several fit, the one made last.</summary>
@@ -151,7 +158,7 @@ namespace Host
         private static void Hit(GameObject a, GameObject b)
         {
             Collider ca = Enabled(a), cb = Enabled(b);
-            if (ca == null || cb == null)
+            if (ca == null || cb == null || !a.activeInHierarchy || !b.activeInHierarchy)
             {
                 Engine.Print("no contact");
                 return;

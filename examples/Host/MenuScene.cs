@@ -60,7 +60,7 @@ namespace Host
             Add<ReLinkButton>(scan.gameObject, "_button", scan);
             var vrView = Ui("VRView", scroll.gameObject, false);
             var enterVr = Loader("EnterVR", vrView, "VR", false);
-            var vrSettings = Add<VrSettings>(enterVr.gameObject, "_nameOfVrPlatform", "cardboard");
+            var vrSettings = Add<VrSettings>(menu, "_nameOfVrPlatform", "cardboard");
             Event(vrSettings, "_vrStarted").AddListener(enterVr.GetComponent<SceneLoader>().Load);
             enterVr.onClick.AddListener(vrSettings.EnableVrPlatform);
             scroll.content = (RectTransform)arView.transform;

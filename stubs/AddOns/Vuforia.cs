@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Vuforia;
 
 namespace Vuforia
@@ -61,6 +62,9 @@ namespace Vuforia
 
         public static TrackerManager Instance { get; } = new TrackerManager();
 
+        /// <summary>The one tracker starts again when a scene loads.</summary>
+        private TrackerManager() => SceneManager.sceneLoaded += (scene, mode) => _tracker.Start();
+
         public T GetTracker<T>() where T : ObjectTracker => (T)_tracker;
     }
 
@@ -79,10 +83,10 @@ namespace Vuforia
 
         public void RegisterTrackableEventHandler(ITrackableEventHandler handler) => _handlers.Add(handler);
 
-        /// <summary>The host program's track command; a stopped tracker reports nothing.</summary>
+        /// <summary>The host program's track command; told only when the status changes, never by a stopped tracker.</summary>
         public void Track(bool found)
         {
-            if (!TrackerManager.Instance.GetTracker<ObjectTracker>().IsActive) return;
+            if (!TrackerManager.Instance.GetTracker<ObjectTracker>().IsActive || found == (CurrentStatus == Status.TRACKED)) return;
             var previous = CurrentStatus;
             CurrentStatus = found ? Status.TRACKED : Status.NO_POSE;
             foreach (var handler in _handlers.ToArray()) handler.OnTrackableStateChanged(previous, CurrentStatus);

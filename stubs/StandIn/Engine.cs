@@ -26,6 +26,8 @@ namespace StandIn
 
         /// <summary>What the user does in the frame that runs next; touches and keys last one frame.</summary>
         public static readonly List<Touch> Touches = new List<Touch>();
+        /// <summary>Taps on buttons and 3D objects, delivered after the frame's Starts and before its updates.</summary>
+        public static readonly List<Action> Taps = new List<Action>();
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
         public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
         public static Vector3 Tilt = new Vector3(0, -1, 0);
@@ -251,6 +253,17 @@ namespace StandIn
                 b.Started = true;
                 Send(b, "Start");
             }
+            foreach (var tap in Taps.ToList())
+            {
+                try
+                {
+                    tap();
+                }
+                catch (Exception e)
+                {
+                    Report(e);
+                }
+            }
             Broadcast("FixedUpdate");
             foreach (var b in Behaviours.ToList().Where(b => b.Started && Running(b))) Send(b, "Update");
             RunRoutines(false);
@@ -258,6 +271,7 @@ namespace StandIn
             DestroyDue();
             Touches.Clear();
             Keys.Clear();
+            Taps.Clear();
             if (_load is var (index, operation) && (operation == null || operation.allowSceneActivation && operation.Frame < Frame))
             {
                 _load = null;
