@@ -58,6 +58,10 @@ public class BaskTouchHandler : EvsatraBehaviour
     private void ThrowBall(Vector2 delta)
     {
 
+        if (_currentBall == null)
+        {
+            return;
+        }
         // Clearing _currentBall lets the next touch start spawn a fresh ball.
         _ballThrover.Throw(_currentBall, delta);
         _currentBall = null;

@@ -27,6 +27,7 @@ public class DbInitializer : MonoBehaviour
 
     private void OnApplicationQuit()
     {
+        _dbControll.SaveLeaderboard(_usingContent);
         DbUtility.SaveVallerexBricksContent(_usingContent, DbKey.VallerexDB);
     }
 

@@ -119,8 +119,8 @@ public class GameController : MonoBehaviour {
         // Work happens only while no falling block is tracked; _block must be cleared elsewhere
         // when a block lands for the tower to grow.
         if (_block == null) {
-            _tower.UpHeight();
             IncreaseScore();
+            _tower.UpHeight();
             CreateNewBlock();
         }
     }

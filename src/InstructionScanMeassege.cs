@@ -10,6 +10,12 @@ public class InstructionScanMeassege : EvsatraBehaviour
     [SerializeField] private Localize _meassege;
     [SerializeField] private AudioSource _audioSource;
     [SerializeField] private float _delay = 1.3f;
+    private Color _backPanelColor;
+
+    private void Awake()
+    {
+        _backPanelColor = _backPanel.color;
+    }
 
     /// <summary>
     /// The content type is not used; only whether the content was already open changes the message.
@@ -49,10 +55,9 @@ public class InstructionScanMeassege : EvsatraBehaviour
     /// </summary>
     private Tweener FadeBackPanel()
     {
-        var color = _backPanel.color;
         _backPanel.color = Color.clear;
         _backPanel.gameObject.SetActive(true);
-        return _backPanel.DOColor(color, 0.4f);
+        return _backPanel.DOColor(_backPanelColor, 0.4f);
     }
 
     public void Hide()

@@ -102,6 +102,7 @@ public class RunnerStateMachine : MonoBehaviour
     public void ResetGame()
     {
         SetState(RunnerStates.Game);
+        _GameContext._GameScore.SetActive(true);
         _Player.GetComponent<PlayerController>().ResetPosition();
         _LevelBuilder.ResetLevel();
         StartGame();

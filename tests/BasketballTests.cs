@@ -23,10 +23,11 @@ namespace Tests
         [Fact]
         public void RoundThrowsBallsUntilTheTimeIsOver()
         {
-            var output = Game("touch Began 540 200;show;click Start;show;touch Began 540 200;touch Began 540 200;" +
+            var output = Game("touch Began 540 200;touch Ended 540 200;show;click Start;show;touch Began 540 200;touch Began 540 200;" +
                 "show Ball(Clone);touch Moved 600 600;show Ball(Clone);touch Ended 540 1000;show Ball(Clone);" +
                 "touch Began 540 200;touch Ended 540 300;show Ball(Clone);wait 10;show Timer;wait 10;show;" +
                 "touch Began 540 200;show");
+            Assert.DoesNotContain("exception", output);
             Assert.DoesNotContain("Ball(Clone)", output.After("show"));
             Assert.Contains("StartSound playing\nWatcher/Music playing", output.After("show", 2));
             Assert.Contains("pos=(0, -0.3, 0.5)", output.After("show Ball(Clone)"));

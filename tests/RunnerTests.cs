@@ -105,18 +105,21 @@ namespace Tests
         public void AfterTheEndTheBoardFillsAndAgainRestartAndToMenuWork()
         {
             var output = Run("click Start\nwait 4\nhit Player SpawnPoint\nhit Player Body\ntype Name Ann\nclick AddEntry\nshow\n" +
-                "click Again\nshow Floor(Clone)\nframes 50\nshow Player\nhit Player SpawnPoint\nshow Floor(Clone)\nhit Player Body\n" +
-                "type Name Bob\nclick AddEntry\nshow Leaderboard\nclick Restart\nclick Start\nhit Player Body\nclick ToMenu\nframes 3\nshow\n");
+                "click Again\nshow\nshow Floor(Clone)\nframes 50\nshow Player\nhit Player SpawnPoint\nshow Floor(Clone)\nhit Player Body\n" +
+                "type Name Bob\nclick AddEntry\nshow EndGameMenu/Panel\nclick Restart\nclick Start\nhit Player Body\nclick ToMenu\nframes 3\nshow\n");
             var board = output.After("show");
             Assert.DoesNotContain("\nGameScore", board);
-            Assert.Contains("Leaderboard/Panel/Name1 text=\"1.Ann\"", board);
+            Assert.Contains("EndGameMenu/Panel/Name1 text=\"1.Ann\"", board);
+            var again = output.After("show", 2);
+            Assert.Matches("\nGameScore text=\"\\d+\"", again);
+            Assert.DoesNotContain("Panel", again);
             Assert.Equal(new[] { 0f, 0, 0 }, Pos(output, "Floor(Clone)"));
             Assert.InRange(Pos(output, "Player")[0], 0.7f, 0.8f);
             Assert.Equal(7.2f, Pos(output, "Floor(Clone)", 2)[0], 3);
-            Assert.Matches("Name1 .*text=\"1.Ann\"\n.*Score1 .*\n.*Name2 .*text=\"2.Bob\"", output.After("show Leaderboard"));
+            Assert.Matches("Name1 .*text=\"1.Ann\"\n.*Score1 .*\n.*Name2 .*text=\"2.Bob\"", output.After("show EndGameMenu/Panel"));
             Assert.Contains("scene Runner", output.After("click Restart"));
             Assert.Contains("scene Menu", output.After("frames 3"));
-            Assert.Contains("Scroll/GamesView\n", output.After("show", 2));
+            Assert.Contains("Scroll/GamesView\n", output.After("show", 3));
         }
     }
 }

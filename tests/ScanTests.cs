@@ -49,7 +49,7 @@ namespace Tests
                 "Back interactable=false", "Info interactable=false", "Share interactable=false");
             Assert.DoesNotMatch("MessageBox|interactable=false", output.After("show", 2));
             Has(output.After("show Page1", 2), "Page1/Model inactive");
-            Assert.Matches("^Message [^\n]*\\)\n(.*\n)*.*term=scan_text_old_detail", output.After("show Message"));
+            Assert.Matches("^Message [^\n]*\\)\nMessage/Panel .*color=RGBA\\(0, 0, 0, 0.6\\)\n(.*\n)*.*term=scan_text_old_detail", output.After("show Message"));
             Has(output, "\"game_basketball\",\"_isOpen\":false");
         }
 

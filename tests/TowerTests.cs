@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Host;
 using UnityEngine;
@@ -12,7 +13,7 @@ namespace Tests
         private const string Drop = "touch Began 500 500\n";
         private const string Lose = Drop + "hit Tower/2 Floor\nframes 1\n";
 
-        private static string Tower(string commands) => Run("frames 2\n" + commands, "--scene", "Tower");
+        private static string Tower(string commands, string data = null) => Run("frames 2\n" + commands, "--scene", "Tower", "--data", data ?? NewData());
 
         private static string Land(int on) => Drop + $"hit Tower/{on + 1} Tower/{on}\n";
 
@@ -23,17 +24,20 @@ namespace Tests
         public void RoundStacksBlocksScoresInStepsAndEndsOnTheFloor()
         {
             var output = Tower("show Tower/1\nframes 5\nshow Tower/1\nhit Tower/1 Tower/0\n" + Land(0) + "show Score\nshow Tower/2\n"
-                + Land(1) + Land(2) + Land(3) + Land(4) + "show Score\n" + Drop + "hit Tower/6 Floor\nshow\n");
+                + Land(1) + Land(2) + Land(3) + Land(4) + "show Score\n" + Land(5) + "show FlyScore(Clone)\n"
+                + string.Concat(Enumerable.Range(6, 6).Select(Land)) + "show FlyScore(Clone)\n" + Drop + "hit Tower/13 Floor\nshow\n");
             Assert.NotEqual(Pos(output, "show Tower/1"), Pos(output, "show Tower/1", 2));
             Assert.Contains("no contact", output.After("hit Tower/1 Tower/0"));
             Assert.Contains("text=\"1\"", output.After("show Score"));
             Assert.Contains(", 2.4, 0)", Pos(output, "show Tower/2"));
-            Assert.Contains("text=\"9\"", output.After("show Score", 2));
-            Assert.Contains("vibrate", output.After("hit Tower/6 Floor"));
+            Assert.Contains("text=\"5\"", output.After("show Score", 2));
+            Assert.Matches("size=90 .*text=\"Super!\"", output.After("show FlyScore(Clone)"));
+            Assert.Matches("size=120 .*text=\"Great!\"", output.After("show FlyScore(Clone)", 2));
+            Assert.Contains("vibrate", output.After("hit Tower/13 Floor"));
             var end = output.After("show");
             Assert.Contains("Game/EndSound playing", end);
             Assert.DoesNotContain("Game/Music playing", end);
-            Assert.Contains("EndGameMenu/Result text=\"9\"", end);
+            Assert.Contains("EndGameMenu/Result text=\"50\"", end);
         }
 
         [Fact]
@@ -68,10 +72,12 @@ namespace Tests
         [Fact]
         public void LeaderboardShowsRoundsBestFirst()
         {
+            var data = NewData();
             var output = Tower(Land(0) + Lose + "type Name Ann\nclick ShowLeaderboard\nclick Restart\nframes 1\n"
-                + Land(0) + Land(1) + Drop + "hit Tower/3 Floor\ntype Name Bob\nclick ShowLeaderboard\nshow\n");
+                + Land(0) + Land(1) + Drop + "hit Tower/3 Floor\ntype Name Bob\nclick ShowLeaderboard\nshow\n", data);
             Assert.Matches("Name1 text=\"1.Bob\"\n.*Score1 text=\"2\"\n.*Name2 text=\"2.Ann\"\n.*Score2 text=\"1\"\n.*Name3 text=\"\"",
                 output.After("show"));
+            Assert.Matches("Name2 .*text=\"2.Ann\"", Tower(Drop + "hit Tower/1 Floor\nclick ShowLeaderboard\nshow Leaderboard\n", data).After("show Leaderboard"));
         }
 
         [Fact]

@@ -87,9 +87,9 @@ namespace Host
             toMenu.onClick.AddListener(Add<SceneLoader>(toMenu.gameObject, "_sceneName", "Menu").Load);
 
             // The context finds the board on a click, so it sits on an active object; the panel it
-            // shows holds the texts.
+            // shows holds the texts and goes with the end menu.
             var board = Ui("Leaderboard");
-            var panel = Ui("Panel", board, false);
+            var panel = Ui("Panel", endMenu, false);
             Leaderboard(board, panel, VallerexGameType.Runner, score, name);
 
             Set(context, "_StartMenu", startMenu, "_EndGameMenu", endMenu, "_EndGameScore", endScore.gameObject,
