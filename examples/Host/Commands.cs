@@ -66,7 +66,7 @@ namespace Host
                     Engine.Tilt = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
                     break;
                 case "click":
-                    Tap(() => Click(words[1]));
+                    Tap(words[1], Click);
                     break;
                 case "type":
                     var typed = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -76,7 +76,7 @@ namespace Host
                     With(words[1], a => With(words[2], b => Hit(a, b)));
                     break;
                 case "mouse":
-                    Tap(() => With(words[1], go => Send(go, go.activeInHierarchy && Enabled(go) != null, "OnMouseDown")));
+                    Tap(words[1], name => With(name, go => Send(go, go.activeInHierarchy && Enabled(go) != null, "OnMouseDown")));
                     break;
                 case "track":
                     With(words[1], go => go.GetComponent<TrackableBehaviour>().Track(words[2] == "found"));
@@ -107,9 +107,9 @@ namespace Host
         }
 
         /// <summary>A tap, delivered inside the next frame after its pending Starts; then that frame runs.</summary>
-        private static void Tap(Action tap)
+        private static void Tap(string name, Action<string> tap)
         {
-            Engine.Taps.Add(tap);
+            Engine.Taps.Add(() => tap(name));
             Frames(1);
         }
 
