@@ -39,6 +39,10 @@ public class LabyrinthTimeShower : BaseScoreSystem
 
     public void StartTimer()
     {
+        if (timerCoroutine != null)
+        {
+            StopCoroutine(timerCoroutine);
+        }
         timerCoroutine = StartCoroutine(Timer());
     }
 

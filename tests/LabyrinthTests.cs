@@ -25,7 +25,7 @@ namespace Tests
             Assert.Contains("Watcher/Music\nWatcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"1:15\"", ended);
             Assert.DoesNotContain("Player(Clone)", ended);
 
-            output = Lab("track ImageTarget found\nframes 1\nshow\ntrack ImageTarget found\nwait 2\ntrack ImageTarget lost\nframes 1\nshow\n");
+            output = Lab("click Start\nframes 1\ntrack ImageTarget found\nframes 1\nshow\ntrack ImageTarget found\nwait 2\ntrack ImageTarget lost\nframes 1\nshow\n");
             Assert.Contains("Maze/Player(Clone)", output.After("show"));
             ended = output.After("show", 2);
             Assert.Contains("Watcher/Music\nWatcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"0:2\"", ended);
