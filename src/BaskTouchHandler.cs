@@ -69,6 +69,10 @@ public class BaskTouchHandler : EvsatraBehaviour
 
     private void MoveBall(Vector2 position)
     {
+        if (_currentBall == null)
+        {
+            return;
+        }
         _currentBall.transform.position = ScreenPosToWorldPoint(position);
     }
 

@@ -67,6 +67,7 @@ public class BrickPersonControl : MonoBehaviour {
 
 			while (Vector3.Distance(transform.position, BrickPerson.destination) > BrickPerson.stoppingDistance) {
 				
+				BrickPerson.nextPosition = transform.position;
 				// Velocity is scaled by one over speed, so at full speed the input length is about
 				// 1; speed 4 gives a 0.25 factor.
 				character.Move(BrickPerson.desiredVelocity * speedNormalizeMultilier, false, false);

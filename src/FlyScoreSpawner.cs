@@ -58,6 +58,7 @@ public class FlyScoreSpawner : EvsatraBehaviour
 		// Renderer.material gives each popup its own material copy, so fading one leaves the
 		// others.
 		renderrer.material.DOFade(0, _timeFly);
+		Destroy(renderrer.material, _timeFly);
 		Destroy(renderrer.gameObject, _timeFly);
 	}
 

@@ -19,7 +19,7 @@ public class RunnerCameraController : MonoBehaviour
     {
         cameraMoveVector = PlayerToMove.position + startPosition;
         // Height stays fixed, so jumps do not move the camera.
-        cameraMoveVector.y = startPosition.y;
+        cameraMoveVector.y = transform.position.y;
 
         transform.position = cameraMoveVector;
         

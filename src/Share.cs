@@ -15,10 +15,10 @@ public class Share : MonoBehaviour {
     }
 
     private string CaptureScreenshotInJPG() {
-        byte[] bytes = ScreenCapture.CaptureScreenshotAsTexture().EncodeToJPG(100);
-        // The 12-hour format without AM or PM means captures twelve hours apart in the same day
-        // overwrite each other.
-        string fileName = DateTime.Now.ToString("hh-mm-ss_dd-MM-yy") + ".jpg";
+        Texture2D screenshot = ScreenCapture.CaptureScreenshotAsTexture();
+        byte[] bytes = screenshot.EncodeToJPG(100);
+        Destroy(screenshot);
+        string fileName = DateTime.Now.ToString("HH-mm-ss_dd-MM-yy") + ".jpg";
         string filePath = Application.persistentDataPath + "/" + fileName;
         File.WriteAllBytes(filePath, bytes);
         return filePath;

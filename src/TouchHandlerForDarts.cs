@@ -59,12 +59,20 @@ public class TouchHandlerForDarts : GameBehaviour
     /// </summary>
     private void ThrowDart(Vector2 delta)
     {
+        if (_currentDart == null)
+        {
+            return;
+        }
         _dartsThrower.Throw(_currentDart, delta);
         _currentDart = null;
     }
 
     private void MoveDart(Vector2 position)
     {
+        if (_currentDart == null)
+        {
+            return;
+        }
         _currentDart.transform.position = ScreenPosToWorldPoint(position);
     }
 

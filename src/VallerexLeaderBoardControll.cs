@@ -30,7 +30,7 @@ public class VallerexLeaderboardControll : MonoBehaviour
                     namesText[i].text = (i + 1).ToString() + "." + leaderboard[i].playerName;
                     // Labyrinth scores are seconds shown as minutes:seconds, so 754 displays as
                     // "12:34".
-                    scoreText[i].text = (leaderboard[i].score / 60).ToString() + ":" + (leaderboard[i].score % 60).ToString();
+                    scoreText[i].text = (leaderboard[i].score / 60).ToString() + ":" + (leaderboard[i].score % 60).ToString("00");
                 }
                 else
                 {

@@ -28,7 +28,7 @@ namespace Tests
             output = Lab("click Start\nframes 1\ntrack ImageTarget found\nframes 1\nshow\ntrack ImageTarget found\nwait 2\ntrack ImageTarget lost\nframes 1\nshow\n");
             Assert.Contains("Maze/Player(Clone)", output.After("show"));
             ended = output.After("show", 2);
-            Assert.Contains("Watcher/Music\nWatcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"0:2\"", ended);
+            Assert.Contains("Watcher/Music\nWatcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"0:02\"", ended);
             Assert.DoesNotContain("Player(Clone)", ended);
         }
 
@@ -84,7 +84,7 @@ namespace Tests
             var output = Lab(rounds + "show Leaderboard\n");
             var board = output.After("show Leaderboard");
             var shown = Regex.Matches(board, "(Name|Score)\\d .*text=\"([^\"]*)\"").Select(m => m.Groups[2].Value);
-            Assert.Equal("1.P1 0:1 2.P2 0:2 3.P3 0:3 4.P4 0:4 5.P5 0:5", string.Join(" ", shown));
+            Assert.Equal("1.P1 0:01 2.P2 0:02 3.P3 0:03 4.P4 0:04 5.P5 0:05", string.Join(" ", shown));
         }
 
         [Fact]
@@ -92,7 +92,7 @@ namespace Tests
         {
             var output = Lab("track ImageTarget found\nhit Player(Clone) Collectable\nframes 1\ntrack ImageTarget lost\nframes 1\nshow\n");
             Assert.DoesNotContain("exception", output);
-            Assert.Contains("Watcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"0:0\"", output.After("show"));
+            Assert.Contains("Watcher/EndSound playing\nWatcher/Ambience\nEndScreen\nEndScreen/WinTime text=\"0:00\"", output.After("show"));
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the engine's navigation agent and XR settings. There is no navigation mesh: the agent
-// heads straight at its destination; XR device changes are printed.
+// heads straight at its destination, moving the body or, without updatePosition, only its own
+// simulated position; XR device changes are printed.
 using StandIn;
 
 namespace UnityEngine.AI
@@ -8,16 +9,37 @@ namespace UnityEngine.AI
     {
         private Vector3 _destination;
         private bool _hasDestination;
+        private bool _updatePosition = true;
+        private Vector3 _position;
 
         public float speed { get; set; } = 3.5f;
         public float stoppingDistance { get; set; }
-        public bool updatePosition { get; set; } = true;
+        public bool updatePosition
+        {
+            get => _updatePosition;
+            set
+            {
+                _updatePosition = value;
+                _position = transform.position;
+            }
+        }
+
+        public Vector3 nextPosition
+        {
+            get => _updatePosition ? transform.position : _position;
+            set
+            {
+                _position = value;
+                if (_updatePosition) transform.position = value;
+            }
+        }
+
         public bool updateRotation { get; set; } = true;
         public Vector3 destination => _destination;
-        public float remainingDistance => Vector3.Distance(transform.position, _destination);
+        public float remainingDistance => Vector3.Distance(nextPosition, _destination);
 
         public Vector3 desiredVelocity
-            => remainingDistance <= stoppingDistance ? Vector3.zero : (_destination - transform.position).normalized * speed;
+            => remainingDistance <= stoppingDistance ? Vector3.zero : (_destination - nextPosition).normalized * speed;
 
         public bool SetDestination(Vector3 target)
         {
@@ -28,11 +50,11 @@ namespace UnityEngine.AI
 
         private void Update()
         {
-            if (!updatePosition || !_hasDestination) return;
+            if (!_hasDestination) return;
             var step = speed * Time.deltaTime;
-            transform.position = remainingDistance <= step
+            nextPosition = remainingDistance <= step
                 ? _destination
-                : transform.position + (_destination - transform.position).normalized * step;
+                : nextPosition + (_destination - nextPosition).normalized * step;
         }
     }
 }

@@ -25,6 +25,8 @@ namespace UnityStandardAssets.Characters.ThirdPerson
 
         private void Update()
         {
+            // The character moved the body, so the agent plans on from where the body now is.
+            agent.nextPosition = transform.position;
             if (target != null)
                 agent.SetDestination(target.position);
 
