@@ -10,10 +10,10 @@ public class BaskFloatScoreSpawner : MonoBehaviour {
     public void SpawnScoreText(int score)
     {
         // Parented to gameArea, so spawnPosition is in gameArea's local space.
-        var del = Instantiate(floatText, gameArea.transform);
-        del.text = score.ToString();
+        var floatingScore = Instantiate(floatText, gameArea.transform);
+        floatingScore.text = score.ToString();
 
-        del.transform.localPosition = spawnPosition;
+        floatingScore.transform.localPosition = spawnPosition;
     }
 
    

@@ -25,14 +25,14 @@ public class Crash : MonoBehaviour {
         {
            
             scorer.ComboReset();
-            var BallDel = collision.transform.gameObject;
-            var del = Instantiate(CrashObject, transform.localPosition, Quaternion.identity);
-            del.transform.SetParent(parrent.transform);
+            var ball = collision.transform.gameObject;
+            var crashEffect = Instantiate(CrashObject, transform.localPosition, Quaternion.identity);
+            crashEffect.transform.SetParent(parrent.transform);
             // Set after parenting, so the effect lands at the ball's world position whatever the
             // parent's transform.
-            del.transform.position = BallDel.transform.position;
+            crashEffect.transform.position = ball.transform.position;
 
-            Destroy(BallDel);
+            Destroy(ball);
             _onCrash.Invoke();
         }
             

@@ -70,9 +70,9 @@ public class DbControll : Singleton<DbControll>
         return game.IsOpen;
     }
 
-    public bool LegoIsOpen(VallerexLegoType gameType)
+    public bool LegoIsOpen(VallerexLegoType legoType)
     {
-        var lego = GetLego(gameType);
+        var lego = GetLego(legoType);
         return lego.IsOpen;
     }
 

@@ -111,8 +111,8 @@ public class GameController : MonoBehaviour {
     private GameObject GetRandomPrefab() {
         // The upper bound is exclusive, so every prefab index can be picked; an empty array throws
         // here.
-        int cntNewBlock = UnityEngine.Random.Range(0, _blocksPrefab.Length);
-        return _blocksPrefab[cntNewBlock];
+        int blockIndex = UnityEngine.Random.Range(0, _blocksPrefab.Length);
+        return _blocksPrefab[blockIndex];
     }
 
     private void OnCollisionWithTower() {

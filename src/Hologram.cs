@@ -13,14 +13,14 @@ public class Hologram : MonoBehaviour
     /// </summary>
     public void ActivateHologram()
     {
-        foreach (var standart in _hologram)
+        foreach (var part in _hologram)
         {
-            standart.SetActive(true);
+            part.SetActive(true);
         }
 
-        foreach (var lego in _standart)
+        foreach (var part in _standart)
         {
-            lego.SetActive(false);
+            part.SetActive(false);
         }
     }
 }

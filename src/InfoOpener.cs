@@ -24,11 +24,11 @@ public class InfoOpener : Informer<Info> {
         }
     }
 
-    private void OnSceneLoad(Scene arg0, LoadSceneMode arg1) {
-        if (arg0.name == "Menu") {
+    private void OnSceneLoad(Scene scene, LoadSceneMode mode) {
+        if (scene.name == "Menu") {
             // The Menu starter is recreated on each load, so its button must be subscribed again.
             Subscribe();
-        }else if (arg0.buildIndex == _arSceneBuildIndex && _needToOpen) {
+        }else if (scene.buildIndex == _arSceneBuildIndex && _needToOpen) {
             InformFirst();
             _needToOpen = false;
         }

@@ -36,9 +36,9 @@ public class MultiKeyDictionary<T1, T2, T3> : Dictionary<T1, Dictionary<T2, T3>>
     public bool ContainsKey(T1 key1, T2 key2)
     {
         // TryGetValue avoids the indexer above, so this check never adds an entry.
-        TryGetValue(key1, out var a);
-        if (a == null)
+        TryGetValue(key1, out var inner);
+        if (inner == null)
             return false;
-        return a.ContainsKey(key2);
+        return inner.ContainsKey(key2);
     }
 }

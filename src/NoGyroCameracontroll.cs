@@ -4,7 +4,7 @@ public class NoGyroCameracontroll : MonoBehaviour
 {
     private float _vertical;
     private float _horizontal;
-    Vector3 delta3;
+    Vector3 angles;
     public Camera cam;
     public float Sensitivity = 0.5f;
 
@@ -20,7 +20,7 @@ public class NoGyroCameracontroll : MonoBehaviour
             _vertical = Mathf.Clamp(_vertical, -80, 80);
             _horizontal = _horizontal + Input.GetTouch(0).deltaPosition.x * Sensitivity;
         }
-        delta3 = new Vector3(_vertical, _horizontal, 0);
-        cam.transform.localEulerAngles = delta3;
+        angles = new Vector3(_vertical, _horizontal, 0);
+        cam.transform.localEulerAngles = angles;
     }
 }

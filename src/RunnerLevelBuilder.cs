@@ -58,8 +58,8 @@ public class RunnerLevelBuilder : MonoBehaviour
 
             for (int b = 0; b < bonusesCount; b++)
             {
-                var newObstacle = Instantiate(Bonuses[rnd.Next(0, Bonuses.Length)]);
-                newObstacle.transform.position = spawnPos;
+                var newBonus = Instantiate(Bonuses[rnd.Next(0, Bonuses.Length)]);
+                newBonus.transform.position = spawnPos;
                 spawnPos.x += 0.2f;
             }
         }

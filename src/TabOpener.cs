@@ -25,17 +25,17 @@ public class TabOpener : Informer<Tab> {
         }
     }
 
-    private void OnSceneLoad(Scene arg0, LoadSceneMode arg1) {
-        if (_needOpen && arg0.name == "Menu") {
+    private void OnSceneLoad(Scene scene, LoadSceneMode mode) {
+        if (_needOpen && scene.name == "Menu") {
             InformFirst();
             _needOpen = false;
             Debug.Log("OpEN");
         }
     }
 
-    private void OnSceneUnload(Scene arg0) {
+    private void OnSceneUnload(Scene scene) {
         // Every unload overwrites the flag, so only the most recent unload decides.
-        _needOpen = _sceneNames.Any(nameScene => nameScene == arg0.name);
+        _needOpen = _sceneNames.Any(nameScene => nameScene == scene.name);
     }
 
     private void OnDestroy() {

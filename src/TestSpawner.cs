@@ -9,9 +9,9 @@ public class TestSpawner : MonoBehaviour {
         // Space drops a non-kinematic ball at a fixed local point in GameArea.
         if(Input.GetKeyDown(KeyCode.Space))
         {
-            var del=Instantiate(ball,GameArea.transform);
-            del.transform.localPosition = new Vector3(-0.155f, 1f, 2.115f);
-            del.GetComponent<Rigidbody>().isKinematic = false;
+            var newBall=Instantiate(ball,GameArea.transform);
+            newBall.transform.localPosition = new Vector3(-0.155f, 1f, 2.115f);
+            newBall.GetComponent<Rigidbody>().isKinematic = false;
         }
             
 	}

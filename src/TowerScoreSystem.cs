@@ -29,8 +29,8 @@ public class TowerScoreSystem : BaseScoreSystem {
     public void Add(int cntFloor) {
         // Floors 0 to 4 give 1 point, 5 to 9 give 5, and 10 to 14 give 10; integer division rounds
         // down to the nearest multiple of five.
-        var temp = cntFloor / 5;
-        localScore = temp == 0 ? 1 : temp * 5;
+        var step = cntFloor / 5;
+        localScore = step == 0 ? 1 : step * 5;
         score += localScore;
         scoreText.text = score.ToString();
     }

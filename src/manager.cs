@@ -72,20 +72,20 @@ public class manager : MonoBehaviour{
                     StartCoroutine(Timer());
                 }
                 // The held Ball stays as the aim marker, and a copy of InstBall is what flies.
-                var del = Instantiate(InstBall, transform.localPosition, Quaternion.identity);
-                del.transform.position = Ball.transform.position;
+                var thrownBall = Instantiate(InstBall, transform.localPosition, Quaternion.identity);
+                thrownBall.transform.position = Ball.transform.position;
                 // The copy is hidden until WaitShowRenderer enables it a frame later.
-                del.GetComponent<MeshRenderer>().enabled = false;
-                StartCoroutine(WaitShowRenderer(del));
+                thrownBall.GetComponent<MeshRenderer>().enabled = false;
+                StartCoroutine(WaitShowRenderer(thrownBall));
                 // The offset of 0.129 is on world z, not along the camera's forward.
                 Ball.transform.position = new Vector3(cam.transform.position.x, cam.transform.position.y, cam.transform.position.z+0.129f);
                 float len = (EndedPosition - StartPosition).magnitude;
                 float DeltaX = EndedPosition.x - StartPosition.x;
                 // Same scaling as BaskBallThrower: a 370-pixel swipe gives 10 forward and about
                 // 2.47 up, with DeltaX/120 sideways.
-                del.GetComponent<Rigidbody>().AddForce(cam.transform.forward * (len / 37), ForceMode.Impulse);
-                del.GetComponent<Rigidbody>().AddForce(DeltaX / 120, len/150, 0, ForceMode.Impulse);
-                del.transform.SetParent(GameObject.Find("ImageTarget").transform);
+                thrownBall.GetComponent<Rigidbody>().AddForce(cam.transform.forward * (len / 37), ForceMode.Impulse);
+                thrownBall.GetComponent<Rigidbody>().AddForce(DeltaX / 120, len/150, 0, ForceMode.Impulse);
+                thrownBall.transform.SetParent(GameObject.Find("ImageTarget").transform);
                 StartPosition = new Vector2(0, 0);
                 EndedPosition = new Vector2(0, 0);
             }
