@@ -23,8 +23,8 @@ public class LabyrinthTimeShower : BaseScoreSystem
     {
         while (true)
         {
-            _minutes.text = ((int)timer / 60).ToString();
-            _seconds.text = ((int)timer % 60).ToString("00");
+            _minutes.text = (timer / 60).ToString();
+            _seconds.text = (timer % 60).ToString("00");
             // The counter goes up after each one-second wait, so the display lags by up to one
             // second.
             yield return new WaitForSeconds(1f);
